@@ -222,7 +222,7 @@ public partial class SendMessage : System.Web.UI.UserControl
                                     System.IO.Directory.CreateDirectory(targetDir);
                                 }
                                 System.IO.File.Copy(Constants.videoDir + "\\v" + tmpFile + ".flv", targetDir + FileName + ".flv");
-                                string cmdFile = "\"" + Constants.ffmpegExecFile + "\"";
+                                string cmdFile = Constants.ffmpegExecFile;
                                 string cmdArgs = " -i \""+ targetDir + FileName + ".flv\" -s 122x92 -an -ss 00:00:00 -an -r 1 -vframes 1 -y \"" + targetDir + FileName + "%d.jpg\"";
                                 Process.Start(cmdFile, cmdArgs);
                             }

@@ -455,7 +455,7 @@ namespace ASP {
                 lblSuccessMessageTop.Text = lblSuccessMessageBottom.Text = "";
                 return;
             }
-            Response.Redirect("contacts.aspx");
+            Response.Redirect("Contacts.aspx");
         }
         /// <summary>
         ///Truncate 方法。
