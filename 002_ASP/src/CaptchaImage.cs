@@ -28,28 +28,21 @@ public class CaptchaImage : IDisposable
             g.TextRenderingHint = TextRenderingHint.AntiAlias;
             g.FillRectangle(background, 0, 0, width, height);
 
-            // The text is laid into a path that is then bent by moving its corners at random.
-            GraphicsPath path = new GraphicsPath();
-            StringFormat format = new StringFormat();
-            format.Alignment = StringAlignment.Center;
-            format.LineAlignment = StringAlignment.Center;
-            path.AddString(text, font.FontFamily, (int)font.Style, font.Size, new Rectangle(0, 0, width, height), format);
-            float v = 4F;
-            PointF[] corners =
+            // Each character is drawn turned and shifted at random.
+            float step = (float)width / (text.Length + 1);
+            for (int i = 0; i < text.Length; i++)
             {
-                new PointF(m_random.Next(width) / v, m_random.Next(height) / v),
-                new PointF(width - m_random.Next(width) / v, m_random.Next(height) / v),
-                new PointF(m_random.Next(width) / v, height - m_random.Next(height) / v),
-                new PointF(width - m_random.Next(width) / v, height - m_random.Next(height) / v)
-            };
-            path.Warp(corners, new RectangleF(0, 0, width, height), new Matrix(), WarpMode.Perspective, 0F);
-            g.FillPath(ink, path);
+                g.ResetTransform();
+                g.TranslateTransform(step * (i + 0.5f) + m_random.Next(-4, 5), height * 0.15f + m_random.Next(-4, 5));
+                g.RotateTransform(m_random.Next(-25, 26));
+                g.DrawString(text[i].ToString(), font, ink, 0, 0);
+            }
+            g.ResetTransform();
 
             for (int i = 0; i < width * height / 30; i++)
             {
                 g.FillEllipse(ink, m_random.Next(width), m_random.Next(height), m_random.Next(3), m_random.Next(3));
             }
-            path.Dispose();
         }
     }
 

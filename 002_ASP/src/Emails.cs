@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Web.Hosting;
 
@@ -32,10 +33,14 @@ public class Emails
         using (MailMessage mail = new MailMessage(ConfigurationManager.AppSettings["mailFrom"], to, subject, body))
         {
             SmtpClient client = new SmtpClient();
-            // A pickup folder given relative to the site is mapped into it.
-            if (client.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory && !Path.IsPathRooted(client.PickupDirectoryLocation))
+            // Mono's SmtpClient leaves out the delivery method of mailSettings, so it is taken here;
+            // a pickup folder given relative to the site is mapped into it.
+            SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+            client.DeliveryMethod = smtp.DeliveryMethod;
+            if (smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
             {
-                client.PickupDirectoryLocation = HostingEnvironment.MapPath("~/" + client.PickupDirectoryLocation);
+                string dir = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+                client.PickupDirectoryLocation = Path.IsPathRooted(dir) ? dir : HostingEnvironment.MapPath("~/" + dir);
             }
             client.Send(mail);
         }

@@ -34,6 +34,19 @@ namespace Site.Tests
             return Get("login.aspx").PostBack("LoginAndSignup$btnSignup", "", "LoginAndSignup$txtEmail=" + email, "LoginAndSignup$txtPassword=" + password);
         }
 
+        /// <summary>
+        /// Loads the picture code as the page's img does, staying on the page.
+        /// </summary>
+        public Browser LoadPicture()
+        {
+            string html = Html;
+            Uri url = Url;
+            Get("JpegImage.aspx");
+            Html = html;
+            Url = url;
+            return this;
+        }
+
         public Browser LogIn(string email, string password = "secret1")
         {
             return Get("login.aspx").PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtEmail=" + email, "LoginAndSignup$txtPassword=" + password);
