@@ -1,4 +1,7 @@
-<%@ Page Language="C#" Inherits="Contacts" %>
+<%@ Page Language="C#" Inherits="Contacts" EnableEventValidation="false" %>
+<%-- Event validation is off: "Add contact to..." at the top raises its change before the checked rows
+     raise theirs, and its handler binds the list again; Mono then validates each checkbox's change
+     under the name it has once out of the list, and refuses the postback. --%>
 <%@ Register TagPrefix="uc" TagName="TopMenu" Src="TopMenu.ascx" %>
 <%@ Register TagPrefix="uc" TagName="Footer" Src="Footer.ascx" %>
 <!DOCTYPE html>

@@ -170,7 +170,7 @@ public partial class Contacts : System.Web.UI.Page
             }
             else
             {
-                msg = msg + nContact.ToString() + " contacts and groups have been deleted.";
+                msg = msg + (nContact + nGroup).ToString() + " contacts and groups have been deleted.";
             }
 
             lblErrorMessageTop.Text = lblErrorMessageBottom.Text = "";

@@ -19,7 +19,8 @@
                     <td>Name:</td>
                     <td>
                         <asp:TextBox ID="txtName" runat="server" MaxLength="50" />
-                        <compat:RequiredFieldValidator ID="valRequiredName" runat="server" ControlToValidate="txtName" ValidationGroup="Contact" Display="Dynamic" ErrorMessage="Please enter a name." />
+                        <%-- Off: the code takes an empty name from the e-mail address. --%>
+                        <compat:RequiredFieldValidator ID="valRequiredName" runat="server" ControlToValidate="txtName" ValidationGroup="Contact" Display="Dynamic" Enabled="false" ErrorMessage="Please enter a name." />
                     </td>
                 </tr>
                 <tr>

@@ -118,7 +118,7 @@ namespace Site.Tests
         public void MenuLinksLeadToTheirPages(string link, string page)
         {
             Browser b = new Browser(m_site).SignUp(m_site.NewEmail("hank"));
-            b.Get("Terms.aspx").PostBack(link, "");
+            b.Get("ResetPassword.aspx").PostBack(link, "");
             Assert.StartsWith(page, b.Page);
         }
 
@@ -130,7 +130,7 @@ namespace Site.Tests
             Assert.Equal("MaintainSession.aspx", b.Get("MaintainSession.aspx").Page);
             b.Get("Terms.aspx");
             Assert.Contains("Your session is about to expire", b.Html);
-            Assert.Contains("__doPostBack('hiddenButton1','')", b.Html);
+            Assert.StartsWith("__doPostBack('hiddenButton1','')", b.Attribute("OkButton", "onclick"));
             b.PostBack("hiddenButton1", "");
             Assert.Equal("Terms.aspx", b.Page);
             Assert.Equal("Default.aspx", b.Get("Default.aspx").Page);

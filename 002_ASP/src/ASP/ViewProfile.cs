@@ -259,8 +259,8 @@ namespace ASP {
                 lblBirthDate.Text = user.Age + " Years Old";
             }
             lblViews.Text = user.TotalView.ToString();
-            string description = global::System.Text.RegularExpressions.Regex.Replace(user.Description.Trim(), "\\r\\n", "<br>");
-            divDescription.InnerText = description;
+            string description = global::System.Text.RegularExpressions.Regex.Replace(global::System.Web.HttpUtility.HtmlEncode(user.Description.Trim()), "\\r\\n", "<br>");
+            divDescription.InnerHtml = description;
             lblCountry.Text = user.CountryName;
             try {
                 if (user.Video == "") {
