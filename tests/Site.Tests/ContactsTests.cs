@@ -1,10 +1,8 @@
 using System;
 using System.IO;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
-using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Site.Tests
@@ -55,15 +53,9 @@ namespace Site.Tests
             return b.PostBack(Regex.Match(Row(b, text), "__doPostBack\\(&#39;([^&]*lnkSelect)").Groups[1].Value, "");
         }
 
-        bool SiteHas(string page)
+        static void AssertOnCompose(Browser b)
         {
-            return File.Exists(Path.Combine(m_site.SiteDir, page));
-        }
-
-        // On Compose.aspx; while the site has no Compose page, on the not-found page for it.
-        void AssertOnCompose(Browser b)
-        {
-            Assert.Equal(SiteHas("Compose.aspx") ? "Compose.aspx" : "PageNotFound.aspx?aspxerrorpath=/Compose.aspx", b.Page);
+            Assert.Equal("Compose.aspx", b.Page);
         }
 
         // Job 15: contacts and groups with counts, search, "View profile" for a member, open a contact or a group.
@@ -139,32 +131,16 @@ namespace Site.Tests
             new Browser(m_site).SignUp(bob);
             string ann = m_site.NewEmail("ann");
             Browser b = new Browser(m_site).SignUp(ann);
-            string link;
-            if (SiteHas("Default.aspx"))
-            {
-                using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(m_site.SiteDir, "App_Data/site.db")))
-                {
-                    conn.Open();
-                    SqliteCommand cmd = new SqliteCommand("INSERT INTO Messages (SenderId, FileName, Body, Created) SELECT UserId, 'v.flv', 'Hi', '2024-01-01 10:00:00' FROM Users WHERE Email = @bob; " +
-                        "INSERT INTO Recipients (MessageId, RecipientId, EMail) SELECT last_insert_rowid(), UserId, Email FROM Users WHERE Email = @ann", conn);
-                    cmd.Parameters.AddWithValue("@bob", bob);
-                    cmd.Parameters.AddWithValue("@ann", ann);
-                    cmd.ExecuteNonQuery();
-                }
-                link = Regex.Match(b.Get("Default.aspx").Html, "AddContact\\.aspx\\?id=[0-9a-f]+").Value;
-                Assert.NotEqual("", link);
-            }
-            else
-            {
-                b.Get("Contacts.aspx");
-                link = "AddContact.aspx?id=" + Encrypt("Bob B\n" + bob);
-            }
+            m_site.Db("INSERT INTO Messages (SenderId, FileName, Body, Created) SELECT UserId, 'v.flv', 'Hi', '2024-01-01 10:00:00' FROM Users WHERE Email = @p0; " +
+                "INSERT INTO Recipients (MessageId, RecipientId, EMail) SELECT last_insert_rowid(), UserId, Email FROM Users WHERE Email = @p1", bob, ann);
+            string link = Regex.Match(b.Get("Default.aspx").Html, "AddContact\\.aspx\\?id=[0-9a-f]+").Value;
+            Assert.NotEqual("", link);
             b.Get(link);
             Assert.Equal(bob, b.Attribute("txtEmail", "value"));
             b.PostBack("btnCreateContact", "");
             Assert.Contains("was successfully created.", b.Html);
             b.Click("btnBack");
-            Assert.Equal(SiteHas("Default.aspx") ? "Default.aspx" : "Contacts.aspx", b.Page);
+            Assert.Equal("Default.aspx", b.Page);
             Assert.Contains(bob, b.Get("Contacts.aspx").Html);
         }
 
@@ -174,20 +150,6 @@ namespace Site.Tests
             Browser b = new Browser(m_site).SignUp(m_site.NewEmail("ann"));
             Assert.Equal("PageNotFound.aspx", b.Get("AddContact.aspx").Page);
             Assert.Equal("PageNotFound.aspx", b.Get("AddContact.aspx?id=abc").Page);
-        }
-
-        // Crypto.EncryptByTripleDES with the site's key: TripleDES, UTF-8, lowercase hex.
-        string Encrypt(string text)
-        {
-            string config = File.ReadAllText(Path.Combine(m_site.SiteDir, "Web.config"));
-            using (TripleDES des = TripleDES.Create())
-            using (ICryptoTransform t = des.CreateEncryptor(
-                Convert.FromBase64String(Regex.Match(config, "TripleDESKey\" value=\"([^\"]*)\"").Groups[1].Value),
-                Convert.FromBase64String(Regex.Match(config, "TripleDESIV\" value=\"([^\"]*)\"").Groups[1].Value)))
-            {
-                byte[] input = Encoding.UTF8.GetBytes(text);
-                return BitConverter.ToString(t.TransformFinalBlock(input, 0, input.Length)).Replace("-", "").ToLower();
-            }
         }
 
         // Job 18: delete checked contacts and groups; add checked ones to a group with "Add contact to...".
@@ -226,10 +188,7 @@ namespace Site.Tests
             Browser b = MemberWithContacts("bob@example.com");
             b.PostBack("btnComposeTop", "", Check(b, ">Bob B<"), Check(b, "<b>Friends</b>"));
             AssertOnCompose(b);
-            if (SiteHas("Compose.aspx"))
-            {
-                Assert.Contains("\"carol\" <carol@example.com>, \"dan\" <dan@example.com>, \"Bob B\" <bob@example.com>, ", HttpUtility.HtmlDecode(b.Html));
-            }
+            Assert.Contains("\"carol\" <carol@example.com>, \"dan\" <dan@example.com>, \"Bob B\" <bob@example.com>, ", HttpUtility.HtmlDecode(b.Html));
         }
 
         // Job 20: edit a contact: save, view profile (a member's address), compose, back, delete.
@@ -267,10 +226,7 @@ namespace Site.Tests
             Assert.DoesNotContain("<td>dan</td>", b.Html);
             b.Click("btnComposeTop");
             AssertOnCompose(b);
-            if (SiteHas("Compose.aspx"))
-            {
-                Assert.Contains("\"Bob B\" <bob@example.com>, \"carol\" <carol@example.com>, ", HttpUtility.HtmlDecode(b.Html));
-            }
+            Assert.Contains("\"Bob B\" <bob@example.com>, \"carol\" <carol@example.com>, ", HttpUtility.HtmlDecode(b.Html));
             b.Get("Contacts.aspx");
             Assert.Contains("<b>2 contacts</b>", Row(b, "<b>Pals</b>"));
             Assert.Equal("Contacts.aspx", Open(b, "<b>Pals</b>").PostBack("btnDeleteBottom", "").Page);

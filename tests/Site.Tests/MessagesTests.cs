@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
-using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Site.Tests
@@ -37,32 +36,18 @@ namespace Site.Tests
             Member m = new Member(m_site);
             m.Email = m_site.NewEmail(prefix);
             m.SignUp(m.Email);
-            m.Id = (long)Db("SELECT UserId FROM Users WHERE Email = @p0", m.Email);
+            m.Id = (long)m_site.Db("SELECT UserId FROM Users WHERE Email = @p0", m.Email);
             return m;
-        }
-
-        object Db(string sql, params object[] values)
-        {
-            using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(m_site.SiteDir, "App_Data/site.db")))
-            {
-                conn.Open();
-                SqliteCommand cmd = new SqliteCommand(sql, conn);
-                for (int i = 0; i < values.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                }
-                return cmd.ExecuteScalar();
-            }
         }
 
         // Stores a message straight into the database (no video), as InsertMessage does; returns its id.
         long Insert(long senderId, string text, params string[] to)
         {
-            long id = (long)Db("INSERT INTO Messages (SenderId, FileName, Body, Created) VALUES (@p0, @p1, @p2, @p3); SELECT last_insert_rowid()",
+            long id = (long)m_site.Db("INSERT INTO Messages (SenderId, FileName, Body, Created) VALUES (@p0, @p1, @p2, @p3); SELECT last_insert_rowid()",
                 senderId, Guid.NewGuid().ToString(), text, DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"));
             foreach (string email in to)
             {
-                Db("INSERT INTO Recipients (MessageId, RecipientId, EMail) VALUES (@p0, (SELECT UserId FROM Users WHERE Email = @p1), @p1)", id, email);
+                m_site.Db("INSERT INTO Recipients (MessageId, RecipientId, EMail) VALUES (@p0, (SELECT UserId FROM Users WHERE Email = @p1), @p1)", id, email);
             }
             return id;
         }
@@ -174,7 +159,7 @@ namespace Site.Tests
             Assert.Contains("Please record your message.", a.Html);
             a.PostBack("SendMessage1$btnSend", "", "SendMessage1$txtTo=not-an-address", "fileCount=1");
             Assert.Contains("Please enter a valid e-mail address.", a.Html);
-            Assert.Equal(0L, (long)Db("SELECT COUNT(*) FROM Messages WHERE SenderId = @p0", a.Id));
+            Assert.Equal(0L, (long)m_site.Db("SELECT COUNT(*) FROM Messages WHERE SenderId = @p0", a.Id));
         }
 
         // Job 9: the address book lists the member's contacts ("0,name" -> e-mail) and groups ("1,name" -> members' e-mails).
@@ -182,8 +167,8 @@ namespace Site.Tests
         public void ComposeListsContactsAndGroups()
         {
             Member a = New("book");
-            Db("INSERT INTO Contacts (UserId, NickName, EMail) VALUES (@p0, 'Pal', 'pal@example.com')", a.Id);
-            Db("INSERT INTO Contacts (UserId, IsGroup, NickName) VALUES (@p0, 1, 'Team'); INSERT INTO GroupContacts SELECT last_insert_rowid(), ContactId FROM Contacts WHERE UserId = @p0 AND IsGroup = 0", a.Id);
+            m_site.Db("INSERT INTO Contacts (UserId, NickName, EMail) VALUES (@p0, 'Pal', 'pal@example.com')", a.Id);
+            m_site.Db("INSERT INTO Contacts (UserId, IsGroup, NickName) VALUES (@p0, 1, 'Team'); INSERT INTO GroupContacts SELECT last_insert_rowid(), ContactId FROM Contacts WHERE UserId = @p0 AND IsGroup = 0", a.Id);
             a.Get("Compose.aspx");
             Assert.Contains("<option value=\"pal@example.com\">0,Pal</option>", a.Html);
             Assert.Contains("<option value=\"pal@example.com\">1,Team</option>", a.Html);
@@ -322,7 +307,7 @@ namespace Site.Tests
 
             Assert.Equal(2, Rows(c.Get("Default.aspx")));
             Assert.Equal(2, Rows(b.PostBack("lnkSent", "")));
-            Assert.Equal(0L, (long)Db("SELECT COUNT(*) FROM Recipients WHERE RecipientId <> @p0 AND IsDeleted = 1 AND MessageId IN (@p1, @p2)", a.Id, shared, notA));
+            Assert.Equal(0L, (long)m_site.Db("SELECT COUNT(*) FROM Recipients WHERE RecipientId <> @p0 AND IsDeleted = 1 AND MessageId IN (@p1, @p2)", a.Id, shared, notA));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Text.RegularExpressions;
-using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Site.Tests
@@ -50,16 +49,9 @@ namespace Site.Tests
         // Adds members straight into the database, with the given permission.
         void AddMembers(string prefix, int count, int permission)
         {
-            using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(m_site.SiteDir, "App_Data/site.db")))
+            for (int i = 0; i < count; i++)
             {
-                conn.Open();
-                for (int i = 0; i < count; i++)
-                {
-                    SqliteCommand cmd = new SqliteCommand("INSERT INTO Users (Email, Password, PermissionId) VALUES (@e, 'x', @p)", conn);
-                    cmd.Parameters.AddWithValue("@e", m_site.NewEmail(prefix));
-                    cmd.Parameters.AddWithValue("@p", permission);
-                    cmd.ExecuteNonQuery();
-                }
+                m_site.Db("INSERT INTO Users (Email, Password, PermissionId) VALUES (@p0, 'x', @p1)", m_site.NewEmail(prefix), permission);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace Site.Tests
@@ -47,6 +48,23 @@ namespace Site.Tests
 
         public string MailDir { get { return Path.Combine(SiteDir, "App_Data/mail"); } }
         public string VideoDir { get { return Path.Combine(SiteDir, "video"); } }
+
+        /// <summary>
+        /// Runs SQL on the served site's database (values as @p0, @p1...) and returns the first value.
+        /// </summary>
+        public object Db(string sql, params object[] values)
+        {
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(SiteDir, "App_Data/site.db")))
+            {
+                conn.Open();
+                SqliteCommand cmd = new SqliteCommand(sql, conn);
+                for (int i = 0; i < values.Length; i++)
+                {
+                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                }
+                return cmd.ExecuteScalar();
+            }
+        }
 
         /// <summary>
         /// An e-mail address no other test uses.
