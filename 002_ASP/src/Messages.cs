@@ -174,9 +174,9 @@ public class Messages
     /// </summary>
     public static bool DeleteMessages(long userId, string messageIds, int mode)
     {
-        return ForEachMessage(userId, messageIds, mode == 1
+        return Users.ForEachId(messageIds, mode == 1
             ? "UPDATE Messages SET SenderDeleted = 1 WHERE SenderId = @p0 AND MessageId = @p1"
-            : "UPDATE Recipients SET IsDeleted = 1 WHERE RecipientId = @p0 AND MessageId = @p1", 0);
+            : "UPDATE Recipients SET IsDeleted = 1 WHERE RecipientId = @p0 AND MessageId = @p1", userId);
     }
 
     /// <summary>
@@ -184,27 +184,6 @@ public class Messages
     /// </summary>
     public static bool MoveMessagesToJunk(long userId, string messageIds, int mode)
     {
-        return ForEachMessage(userId, messageIds, "UPDATE Recipients SET IsJunk = @p2 WHERE RecipientId = @p0 AND MessageId = @p1", mode);
-    }
-
-    static bool ForEachMessage(long userId, string messageIds, string sql, int value)
-    {
-        try
-        {
-            using (SqliteConnection conn = Users.Open())
-            using (SqliteTransaction tx = conn.BeginTransaction())
-            {
-                foreach (long id in Users.Ids(messageIds))
-                {
-                    Users.Execute(conn, sql, userId, id, value);
-                }
-                tx.Commit();
-                return true;
-            }
-        }
-        catch
-        {
-            return false;
-        }
+        return Users.ForEachId(messageIds, "UPDATE Recipients SET IsJunk = @p2 WHERE RecipientId = @p0 AND MessageId = @p1", userId, mode);
     }
 }

@@ -352,9 +352,9 @@ public class Users
     }
 
     /// <summary>
-    /// Runs one statement for each id of the list, with owner as @p0 and the id as @p1, in one transaction.
+    /// Runs one statement for each id of the list, with owner as @p0, the id as @p1 and value as @p2, in one transaction.
     /// </summary>
-    static bool ForEachId(string ids, string sql, long owner)
+    internal static bool ForEachId(string ids, string sql, long owner, int value = 0)
     {
         try
         {
@@ -363,7 +363,7 @@ public class Users
             {
                 foreach (long id in Ids(ids))
                 {
-                    Execute(conn, sql, owner, id);
+                    Execute(conn, sql, owner, id, value);
                 }
                 tx.Commit();
                 return true;
