@@ -20,11 +20,16 @@ public partial class JpegImage : System.Web.UI.Page
         Response.Clear();
         Response.ContentType = "image/jpeg";
 
-        // Write the image to the response stream in JEPG format.
-        ci.Image.Save(Response.OutputStream, ImageFormat.Jpeg);
-
-        // Dispose of the CAPTCHA image object.
-        ci.Dispose();
+        try
+        {
+            // Write the image to the response stream in JEPG format.
+            ci.Image.Save(Response.OutputStream, ImageFormat.Jpeg);
+        }
+        finally
+        {
+            // Dispose of the CAPTCHA image object.
+            ci.Dispose();
+        }
     }
 
     string GenerateRandomCode()

@@ -29,9 +29,9 @@ public partial class LoginAndSignup : System.Web.UI.UserControl
     }
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (IsPostBack == false)
+        if (Convert.ToInt32(Session["LoginFailed"]) >= 3)
         {
-            Session["LoginFailed"] = 0;
+            setCharVisible(true);
         }
         if ("resetpassword".Equals(status))
         {
@@ -50,14 +50,12 @@ public partial class LoginAndSignup : System.Web.UI.UserControl
         }
         if (txtChar.Visible == true)
         {
-            if (Session["CaptchaImageText"] != null)
+            string captcha = Convert.ToString(Session["CaptchaImageText"]);
+            Session.Remove("CaptchaImageText");
+            if (captcha == "" || txtChar.Text != captcha)
             {
-
-                if (txtChar.Text != Session["CaptchaImageText"].ToString())
-                {
-                    lblErrorMessage.Text = "<img src='images/error.gif' border=0 align=absmiddle />Login failed. Please try again.";
-                    return;
-                }
+                lblErrorMessage.Text = "<img src='images/error.gif' border=0 align=absmiddle />Login failed. Please try again.";
+                return;
             }
         }
         string UserEmail = "";
@@ -112,14 +110,12 @@ public partial class LoginAndSignup : System.Web.UI.UserControl
         }
         if (txtChar.Visible == true)
         {
-            if (Session["CaptchaImageText"] != null)
+            string captcha = Convert.ToString(Session["CaptchaImageText"]);
+            Session.Remove("CaptchaImageText");
+            if (captcha == "" || txtChar.Text != captcha)
             {
-
-                if (txtChar.Text != Session["CaptchaImageText"].ToString())
-                {
-                    lblErrorMessage.Text = "<img src='images/error.gif' border=0 align=absmiddle />Signup failed. Please try again.";
-                    return;
-                }
+                lblErrorMessage.Text = "<img src='images/error.gif' border=0 align=absmiddle />Signup failed. Please try again.";
+                return;
             }
         }
         string UserEmail = "";

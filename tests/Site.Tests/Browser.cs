@@ -35,13 +35,19 @@ namespace Site.Tests
         }
 
         /// <summary>
-        /// Loads the picture code as the page's img does, staying on the page.
+        /// The code of the picture last loaded, as the session keeps it (the fixture's PictureCode.aspx).
+        /// </summary>
+        public string PictureCode;
+
+        /// <summary>
+        /// Loads the picture code as the page's img does, staying on the page, and reads the code a person would see.
         /// </summary>
         public Browser LoadPicture()
         {
             string html = Html;
             Uri url = Url;
             Get("JpegImage.aspx");
+            PictureCode = Get("PictureCode.aspx").Html;
             Html = html;
             Url = url;
             return this;

@@ -25,6 +25,8 @@ namespace Site.Tests
             SiteDir = Path.Combine(Path.GetTempPath(), "site-tests-" + Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(root, "site"), SiteDir);
             File.Delete(Path.Combine(SiteDir, "App_Data/site.db"));
+            // The tests read the picture code as a person reads the picture: from the session, through a page of their own.
+            File.WriteAllText(Path.Combine(SiteDir, "PictureCode.aspx"), "<%@ Page Language=\"C#\" %><%= Session[\"CaptchaImageText\"] %>");
             foreach (string f in Directory.GetFiles(Path.Combine(SiteDir, "App_Data/mail")))
             {
                 File.Delete(f);
