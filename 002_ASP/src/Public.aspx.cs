@@ -120,7 +120,7 @@ public partial class Public : System.Web.UI.Page
         long firstRow = (_currentPage - 1) * Constants.profilesPerPage + 1;
         ArrayList o = null;
         Constants.PublicTabs t = (Constants.PublicTabs)Convert.ToInt32(Session["PublicTab"]);
-        if (t == Constants.PublicTabs.Profiles)
+        if (t == Constants.PublicTabs.Profiles || Session["UserID"] == null)
         {
             //Looking for Users
             Int32 permission = (Int32)Constants.Permission.Public;
@@ -172,6 +172,7 @@ public partial class Public : System.Web.UI.Page
         }
 
         dlProfiles.DataSource = o;
+        this.dlProfiles.DataBind();
 
         //набить ClientID
         HtmlGenericControl td;
@@ -182,8 +183,6 @@ public partial class Public : System.Web.UI.Page
             td = (HtmlGenericControl)i.FindControl("tdUserId");
             td.ClientIDMode = ClientIDMode.Static;
         }
-
-        this.dlProfiles.DataBind();
 
         ShowPaging();
 

@@ -28,8 +28,9 @@
                 <tr>
                     <td colspan="2">
                         <asp:Label ID="lblPicture" runat="server" Text="Type the code shown in the picture:" />
+                        <%-- A new address each time the panel renders, so a partial postback loads a new picture. --%>
                         <table id="tblPicture" runat="server">
-                            <tr><td><img src="JpegImage.aspx" alt="Picture code" /></td></tr>
+                            <tr><td><img src="JpegImage.aspx?<%= DateTime.Now.Ticks %>" alt="Picture code" /></td></tr>
                         </table>
                     </td>
                 </tr>

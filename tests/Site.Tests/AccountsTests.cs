@@ -45,12 +45,21 @@ namespace Site.Tests
                 b.PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtPassword=wrong");
             }
             Assert.Contains("src=\"JpegImage.aspx\"", b.Html);
-            Assert.NotNull(b.Attribute("LoginAndSignup$txtChar", "name"));
+            // Loading the page again keeps the count, and the picture with it.
+            Assert.NotNull(b.Get("login.aspx").Attribute("LoginAndSignup$txtChar", "name"));
 
-            // Once the picture is loaded, a wrong code fails even with the right password.
+            // The right password fails with no picture loaded, with a wrong code, and with a code already used once.
+            b.PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtEmail=" + email, "LoginAndSignup$txtPassword=secret1", "LoginAndSignup$txtChar=000000");
+            Assert.Contains("Login failed", b.Html);
             b.LoadPicture().PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtPassword=secret1", "LoginAndSignup$txtChar=abcdef");
+            Assert.Contains("Login failed", b.Html);
+            b.LoadPicture().PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtPassword=wrong", "LoginAndSignup$txtChar=" + b.PictureCode);
+            b.PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtPassword=secret1", "LoginAndSignup$txtChar=" + b.PictureCode);
             Assert.Equal("login.aspx", b.Page);
             Assert.Contains("Login failed", b.Html);
+
+            b.LoadPicture().PostBack("LoginAndSignup$btnLogin", "", "LoginAndSignup$txtPassword=secret1", "LoginAndSignup$txtChar=" + b.PictureCode);
+            Assert.Equal("Default.aspx", b.Page);
         }
 
         // Job 3: JpegImage.aspx answers a JPEG picture.
@@ -85,25 +94,33 @@ namespace Site.Tests
         {
             string email = m_site.NewEmail("frank");
             new Browser(m_site).SignUp(email);
-            Browser b = new Browser(m_site).Get("ResetPassword.aspx");
-            b.PostBack("btnResetPassword", "", "txtEmail=" + email, "txtChar=000000");
+            Browser b = new Browser(m_site).Get("ResetPassword.aspx").LoadPicture();
+            b.PostBack("btnResetPassword", "", "txtEmail=" + email, "txtChar=" + b.PictureCode);
             Assert.Contains("Your new password has been sent", b.Html);
             string mail = Directory.GetFiles(m_site.MailDir).Select(File.ReadAllText).Single(m => m.Contains("To: " + email));
             string password = Regex.Match(mail, "Your new password is: (\\S+)").Groups[1].Value;
             Assert.Equal("Default.aspx", new Browser(m_site).LogIn(email, password).Page);
             Assert.Contains("Login failed", new Browser(m_site).LogIn(email).Html);
 
-            b.Get("ResetPassword.aspx").PostBack("btnResetPassword", "", "txtEmail=" + m_site.NewEmail("nobody"), "txtChar=000000");
+            b.Get("ResetPassword.aspx").LoadPicture().PostBack("btnResetPassword", "", "txtEmail=" + m_site.NewEmail("nobody"), "txtChar=" + b.PictureCode);
             Assert.Contains("Password reset failed", b.Html);
         }
 
+        // Reset needs the code of a loaded picture, and each picture's code serves once.
         [Fact]
-        public void ResetPasswordNeedsThePictureCodeOnceShown()
+        public void ResetPasswordNeedsThePictureCode()
         {
             string email = m_site.NewEmail("gina");
             new Browser(m_site).SignUp(email);
-            Browser b = new Browser(m_site).Get("ResetPassword.aspx").LoadPicture();
-            b.PostBack("btnResetPassword", "", "txtEmail=" + email, "txtChar=abcdef");
+            Browser b = new Browser(m_site).Get("ResetPassword.aspx");
+            b.PostBack("btnResetPassword", "", "txtEmail=" + email, "txtChar=000000");
+            Assert.Contains("Password reset failed", b.Html);
+            b.LoadPicture().PostBack("btnResetPassword", "", "txtEmail=" + email, "txtChar=abcdef");
+            Assert.Contains("Password reset failed", b.Html);
+            Assert.Equal("Default.aspx", new Browser(m_site).LogIn(email).Page);
+
+            b.LoadPicture().PostBack("btnResetPassword", "", "txtEmail=" + m_site.NewEmail("nobody"), "txtChar=" + b.PictureCode);
+            b.PostBack("btnResetPassword", "", "txtEmail=" + email, "txtChar=" + b.PictureCode);
             Assert.Contains("Password reset failed", b.Html);
             Assert.Equal("Default.aspx", new Browser(m_site).LogIn(email).Page);
         }

@@ -229,7 +229,9 @@ namespace ASP {
                 lblErrorMessage.Text = "";
                 return;
             }
-            if (txtChar.Visible && Session["CaptchaImageText"] != null && txtChar.Text != Session["CaptchaImageText"].ToString()) {
+            string captcha = global::System.Convert.ToString(Session["CaptchaImageText"]);
+            Session.Remove("CaptchaImageText");
+            if (txtChar.Visible && (captcha == "" || txtChar.Text != captcha)) {
                 lblSuccessMessage.Text = "";
                 lblErrorMessage.Text = "<img src='images/error.gif' border=0 align=absmiddle />Password reset failed. Please try again.";
                 return;
