@@ -96,11 +96,11 @@ public partial class Contacts : System.Web.UI.Page
     {
         string s = dgContacts.DataKeys[dgContacts.SelectedIndex].ToString();
         Session["ContactOrGroupID"] = s;
-        Label id = (Label)dgContacts.SelectedItem.FindControl("lblIsGroup");
-        if (id.Text == "1")
+        Label lblIsGroup = (Label)dgContacts.SelectedItem.FindControl("lblIsGroup");
+        if (lblIsGroup.Text == "1")
         {
-            Label nameId = (Label)dgContacts.SelectedItem.FindControl("lblName");
-            Session["GroupName"] = nameId.Text;
+            Label lblName = (Label)dgContacts.SelectedItem.FindControl("lblName");
+            Session["GroupName"] = lblName.Text;
             Response.Redirect("EditGroup.aspx");
         }
         else

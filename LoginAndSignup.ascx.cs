@@ -86,7 +86,6 @@ public partial class LoginAndSignup : System.Web.UI.UserControl
                 }
             }
             Session["DisplayName"] = FirstName;
-            HtmlInputHidden host = (HtmlInputHidden)this.FindControl("timeZone");
             Session["TimeZone"] = Convert.ToInt32(timeZone.Value);
 
             Response.Redirect("Default.aspx");
@@ -146,7 +145,6 @@ public partial class LoginAndSignup : System.Web.UI.UserControl
                 }
             }
             Session["DisplayName"] = FirstName;
-            HtmlInputHidden host = (HtmlInputHidden)this.FindControl("timeZone");
             Session["TimeZone"] = Convert.ToInt32(timeZone.Value);
             
             Response.Redirect("Default.aspx");

@@ -118,7 +118,7 @@ public partial class Public : System.Web.UI.Page
 
         // Rows are 1-based. Page 3 at 10 per page starts at row 21.
         long firstRow = (_currentPage - 1) * Constants.profilesPerPage + 1;
-        ArrayList o = null;
+        ArrayList alProfiles = null;
         Constants.PublicTabs t = (Constants.PublicTabs)Convert.ToInt32(Session["PublicTab"]);
         if (t == Constants.PublicTabs.Profiles || Session["UserID"] == null)
         {
@@ -130,17 +130,17 @@ public partial class Public : System.Web.UI.Page
             {
                 permission = (Int32)Constants.Permission.All;
             }
-            o = Users.ListProfiles(firstRow, Constants.profilesPerPage, permission, 0, ref _totalRecords);
+            alProfiles = Users.ListProfiles(firstRow, Constants.profilesPerPage, permission, 0, ref _totalRecords);
         }
         else
         {
             //Looking for Favorites
-            o = Users.ListFavorites(firstRow, Constants.profilesPerPage, Convert.ToInt64(Session["UserID"]), 0, ref _totalRecords);
+            alProfiles = Users.ListFavorites(firstRow, Constants.profilesPerPage, Convert.ToInt64(Session["UserID"]), 0, ref _totalRecords);
         }
 
         // A null list from the data layer is treated as a failure and sends the visitor to the
         // error page.
-        if (o == null)
+        if (alProfiles == null)
         {
             Response.Redirect("Error.aspx");
             return;
@@ -171,7 +171,7 @@ public partial class Public : System.Web.UI.Page
             lblShowRecordsTop.Text = lblShowRecordsBottom.Text = "Profiles " + firstRow.ToString() + "-" + lastRow.ToString() + " of " + _totalRecords;
         }
 
-        dlProfiles.DataSource = o;
+        dlProfiles.DataSource = alProfiles;
         this.dlProfiles.DataBind();
 
         //набить ClientID
@@ -214,7 +214,7 @@ public partial class Public : System.Web.UI.Page
         linkButtons.Controls.Clear();
         // This rounds up to whole pages. With 25 records at 10 per page, 25/10 = 2 plus the
         // remainder gives 3.
-        long totalPages = (long)(_totalRecords / Constants.messagesPerPage);
+        long totalPages = _totalRecords / Constants.messagesPerPage;
         if ((_totalRecords % Constants.messagesPerPage) > 0)
         {
             totalPages++;
@@ -270,7 +270,6 @@ public partial class Public : System.Web.UI.Page
 
     protected void NavigationLink_Click(object sender, CommandEventArgs e)
     {
-        string s = e.CommandName.ToString();
         string paramStr = e.CommandArgument.ToString();
         // The page comes from the link's CommandArgument. BindData clamps it if the list has since
         // shrunk.
@@ -292,7 +291,7 @@ public partial class Public : System.Web.UI.Page
 
     protected void lnkNext_Click(object sender, EventArgs e)
     {
-        long totalPages = (long)(_totalRecords / Constants.messagesPerPage);
+        long totalPages = _totalRecords / Constants.messagesPerPage;
         if ((_totalRecords % Constants.messagesPerPage) > 0)
         {
             totalPages++;
@@ -319,7 +318,6 @@ public partial class Public : System.Web.UI.Page
         lblErrorMessageTop.Text = lblErrorMessageBottom.Text = "";
         lblSuccessMessageTop.Text = lblSuccessMessageBottom.Text = "";
 
-        Constants.PublicTabs t = (Constants.PublicTabs)Convert.ToInt32(Session["PublicTab"]);
         // The tab is stored in Session because Page_Load and BindData read it there on later
         // requests.
         Session["PublicTab"] = (Int32)Constants.PublicTabs.Profiles;
@@ -347,7 +345,6 @@ public partial class Public : System.Web.UI.Page
         lblErrorMessageTop.Text = lblErrorMessageBottom.Text = "";
         lblSuccessMessageTop.Text = lblSuccessMessageBottom.Text = "";
 
-        Constants.PublicTabs t = (Constants.PublicTabs)Convert.ToInt32(Session["PublicTab"]);
         Session["PublicTab"] = (Int32)Constants.PublicTabs.Favorites;
 
         liProfles = "";
@@ -601,11 +598,11 @@ public partial class Public : System.Web.UI.Page
         lblErrorMessageDetailTop.Text = lblErrorMessageDetailBottom.Text = "";
         lblSuccessMessageDetailTop.Text = lblSuccessMessageDetailBottom.Text = "";
 
-        HtmlInputHidden u = (HtmlInputHidden)this.FindControl("userId");
+        HtmlInputHidden userId = (HtmlInputHidden)this.FindControl("userId");
         Int64 id;
         try
         {
-            id = Convert.ToInt64(u.Value);
+            id = Convert.ToInt64(userId.Value);
             // Ids of zero or below are rejected with the generic error.
             if (id > 0)
             {
@@ -648,11 +645,11 @@ public partial class Public : System.Web.UI.Page
         lblErrorMessageDetailTop.Text = lblErrorMessageDetailBottom.Text = "";
         lblSuccessMessageDetailTop.Text = lblSuccessMessageDetailBottom.Text = "";
 
-        HtmlInputHidden u = (HtmlInputHidden)this.FindControl("userId");
+        HtmlInputHidden userId = (HtmlInputHidden)this.FindControl("userId");
         Int64 id;
         try
         {
-            id = Convert.ToInt64(u.Value);
+            id = Convert.ToInt64(userId.Value);
             if (id > 0)
             {
                 if (!Users.DeleteFavorites(Convert.ToInt64(Session["UserID"]), id.ToString()))

@@ -389,7 +389,6 @@ public partial class _Default : System.Web.UI.Page
     	
     	rowNum.Value = "-1";
     
-        string commandName = e.CommandName.ToString();
         string commandArgument = e.CommandArgument.ToString();
         
         _currentPage = Convert.ToInt64(commandArgument);
@@ -648,9 +647,9 @@ public partial class _Default : System.Web.UI.Page
         	mode = 1;
         }
         
-        bool err = Messages.DeleteMessages(Convert.ToInt64(Session["UserID"]), deleteIds, mode);
+        bool succeeded = Messages.DeleteMessages(Convert.ToInt64(Session["UserID"]), deleteIds, mode);
 
-        if (!err) //error messages
+        if (!succeeded) //error messages
         {
             lblErrorMessageTop.Text = lblErrorMessageBottom.Text = @"<img src='images/error.gif' border=0 align=absmiddle />There has been an error processing your request. Please try again.";
             lblSuccessMessageTop.Text = lblSuccessMessageBottom.Text = ""; 
@@ -745,9 +744,9 @@ public partial class _Default : System.Web.UI.Page
         	mode = 0;
         }
         
-        bool err = Messages.MoveMessagesToJunk(Convert.ToInt64(Session["UserID"]), junkIds, mode);
+        bool succeeded = Messages.MoveMessagesToJunk(Convert.ToInt64(Session["UserID"]), junkIds, mode);
 
-        if (!err) //error messages
+        if (!succeeded) //error messages
         {
             lblErrorMessageTop.Text = lblErrorMessageBottom.Text = @"<img src='images/error.gif' border=0 align=absmiddle />There has been an error processing your request. Please try again.";
             lblSuccessMessageTop.Text = lblSuccessMessageBottom.Text = ""; 
@@ -813,9 +812,9 @@ public partial class _Default : System.Web.UI.Page
         			 mode = 1;
         		}
         		
-                bool err = Messages.DeleteMessages(Convert.ToInt64(Session["UserID"]), mId.ToString(), mode);
+                bool succeeded = Messages.DeleteMessages(Convert.ToInt64(Session["UserID"]), mId.ToString(), mode);
 
-                if (!err)
+                if (!succeeded)
                 {
                     lblErrorMessage.Text = @"<img src='images/error.gif' border=0 align=absmiddle />There has been an error processing your request. Please try again.";
                     lblSuccessMessage.Text = "";
@@ -1005,9 +1004,9 @@ public partial class _Default : System.Web.UI.Page
         			mode = 0;
         		}
         		
-                bool err = Messages.MoveMessagesToJunk(Convert.ToInt64(Session["UserID"]), mId.ToString(), mode);
+                bool succeeded = Messages.MoveMessagesToJunk(Convert.ToInt64(Session["UserID"]), mId.ToString(), mode);
 
-                if (!err)
+                if (!succeeded)
                 {
                     lblErrorMessage.Text = @"<img src='images/error.gif' border=0 align=absmiddle />There has been an error processing your request. Please try again.";
                     lblSuccessMessage.Text = "";
