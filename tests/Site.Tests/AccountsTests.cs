@@ -15,7 +15,7 @@ namespace Site.Tests
             m_site = site;
         }
 
-        // Job 1: sign up signs the member in and TopMenu shows the name before '@'; the same e-mail again is refused.
+        // Sign up signs the member in and TopMenu shows the name before '@'; the same e-mail again is refused.
         [Fact]
         public void SignUpSignsInAndRefusesTheSameEmail()
         {
@@ -29,7 +29,7 @@ namespace Site.Tests
             Assert.Contains("has already been registered", again.Html);
         }
 
-        // Job 2: the right password logs in, a wrong one fails; after three failures the picture code must match.
+        // The right password logs in, a wrong one fails; after three failures the picture code must match.
         [Fact]
         public void LogInAndPictureCodeAfterThreeFailures()
         {
@@ -62,7 +62,7 @@ namespace Site.Tests
             Assert.Equal("Default.aspx", b.Page);
         }
 
-        // Job 3: JpegImage.aspx answers a JPEG picture.
+        // JpegImage.aspx answers a JPEG picture.
         [Fact]
         public void PictureCodeIsAJpeg()
         {
@@ -71,7 +71,7 @@ namespace Site.Tests
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, b.Body.Take(2).ToArray());
         }
 
-        // Job 4: Logout goes to login.aspx and ends the session; Login_verify.aspx signs out too.
+        // Logout goes to login.aspx and ends the session; Login_verify.aspx signs out too.
         [Fact]
         public void LogOutEndsTheSession()
         {
@@ -88,7 +88,7 @@ namespace Site.Tests
             Assert.StartsWith("Login_verify.aspx", b.Get("Default.aspx").Page);
         }
 
-        // Job 5: a known e-mail gets a new password by mail, which then logs in; an unknown one fails.
+        // A known e-mail gets a new password by mail, which then logs in; an unknown one fails.
         [Fact]
         public void ResetPasswordMailsANewPassword()
         {
@@ -125,7 +125,7 @@ namespace Site.Tests
             Assert.Equal("Default.aspx", new Browser(m_site).LogIn(email).Page);
         }
 
-        // Job 6: the top menu's links lead where their handlers say.
+        // The top menu's links lead where their handlers say.
         [Theory]
         [InlineData("TopMenu$lnkHome", "Default.aspx")]
         [InlineData("TopMenu$lnkEditProfile", "EditProfile.aspx")]
@@ -139,7 +139,7 @@ namespace Site.Tests
             Assert.StartsWith(page, b.Page);
         }
 
-        // Job 7: MaintainSession.aspx and the popup's hiddenButton1 postback keep the member signed in.
+        // MaintainSession.aspx and the popup's hiddenButton1 postback keep the member signed in.
         [Fact]
         public void SessionIsKept()
         {

@@ -58,7 +58,7 @@ namespace Site.Tests
             Assert.Equal("Compose.aspx", b.Page);
         }
 
-        // Job 15: contacts and groups with counts, search, "View profile" for a member, open a contact or a group.
+        // Contacts and groups with counts, search, "View profile" for a member, open a contact or a group.
         [Fact]
         public void ListSearchViewProfileAndOpen()
         {
@@ -91,7 +91,7 @@ namespace Site.Tests
             Assert.Contains("0 - 0 of 0", b.Html);
         }
 
-        // Job 16: a contact and a group; an empty name is taken from the e-mail.
+        // A contact and a group; an empty name is taken from the e-mail.
         [Fact]
         public void CreateContactAndGroup()
         {
@@ -123,7 +123,7 @@ namespace Site.Tests
             Assert.DoesNotContain(">Bad<", b.Get("Contacts.aspx").Html);
         }
 
-        // Job 17: the message detail links to AddContact with the sender's name and e-mail; Create, Back.
+        // The message detail links to AddContact with the sender's name and e-mail; Create, Back.
         [Fact]
         public void AddContactFromMessageLink()
         {
@@ -152,7 +152,7 @@ namespace Site.Tests
             Assert.Equal("PageNotFound.aspx", b.Get("AddContact.aspx?id=abc").Page);
         }
 
-        // Job 18: delete checked contacts and groups; add checked ones to a group with "Add contact to...".
+        // Delete checked contacts and groups; add checked ones to a group with "Add contact to...".
         [Fact]
         public void DeleteCheckedAndAddCheckedToGroup()
         {
@@ -181,7 +181,7 @@ namespace Site.Tests
             Assert.Contains("1 - 4 of 4", b.Html);
         }
 
-        // Job 19: Compose with a checked contact and group fills To with their names and addresses.
+        // Compose with a checked contact and group fills To with their names and addresses.
         [Fact]
         public void ComposeToCheckedFillsTo()
         {
@@ -191,7 +191,7 @@ namespace Site.Tests
             Assert.Contains("\"carol\" <carol@example.com>, \"dan\" <dan@example.com>, \"Bob B\" <bob@example.com>, ", HttpUtility.HtmlDecode(b.Html));
         }
 
-        // Job 20: edit a contact: save, view profile (a member's address), compose, back, delete.
+        // Edit a contact: save, view profile (a member's address), compose, back, delete.
         [Fact]
         public void EditContactSaveViewProfileComposeBackDelete()
         {
@@ -213,7 +213,7 @@ namespace Site.Tests
             Assert.Contains("1 - 3 of 3", b.Html);
         }
 
-        // Job 21: edit a group: rename and add addresses, remove checked members, compose, delete.
+        // Edit a group: rename and add addresses, remove checked members, compose, delete.
         [Fact]
         public void EditGroupRenameAddRemoveComposeDelete()
         {

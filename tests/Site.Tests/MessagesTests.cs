@@ -91,7 +91,7 @@ namespace Site.Tests
             return jpg;
         }
 
-        // Job 8: Inbox with paging (Prev, Next, page links) and the unread count; Sent and Junk tabs; empty lists.
+        // Inbox with paging (Prev, Next, page links) and the unread count; Sent and Junk tabs; empty lists.
         [Fact]
         public void ListsPageAndCountUnread()
         {
@@ -128,7 +128,7 @@ namespace Site.Tests
             Assert.Equal(a.Email, Row(b, 0)["email"]);
         }
 
-        // Job 9: To as "Name" <a@b.c> and a plain address; the member's Inbox, the sender's Sent, the thumbnail and a mail.
+        // To as "Name" <a@b.c> and a plain address; the member's Inbox, the sender's Sent, the thumbnail and a mail.
         [Fact]
         public void SendReachesInboxSentThumbnailAndMail()
         {
@@ -162,7 +162,7 @@ namespace Site.Tests
             Assert.Equal(0L, (long)m_site.Db("SELECT COUNT(*) FROM Messages WHERE SenderId = @p0", a.Id));
         }
 
-        // Job 9: the address book lists the member's contacts ("0,name" -> e-mail) and groups ("1,name" -> members' e-mails).
+        // The address book lists the member's contacts ("0,name" -> e-mail) and groups ("1,name" -> members' e-mails).
         [Fact]
         public void ComposeListsContactsAndGroups()
         {
@@ -174,7 +174,7 @@ namespace Site.Tests
             Assert.Contains("<option value=\"pal@example.com\">1,Team</option>", a.Html);
         }
 
-        // Job 10: Reply from the open message goes to Compose with the sender's name shown and reaches the sender.
+        // Reply from the open message goes to Compose with the sender's name shown and reaches the sender.
         [Fact]
         public void ReplyReachesTheSender()
         {
@@ -193,7 +193,7 @@ namespace Site.Tests
             Assert.Equal(b.Email, Row(a, 0)["email"]);
         }
 
-        // Job 11: Forward sends the same video and thumbnail on to a new address.
+        // Forward sends the same video and thumbnail on to a new address.
         [Fact]
         public void ForwardCarriesTheSameVideo()
         {
@@ -217,7 +217,7 @@ namespace Site.Tests
             Assert.True(File.Exists(m_site.VideoDir + "\\" + b.Id + "\\Messages\\" + copy + "1.jpg"));
         }
 
-        // Job 12: delete checked rows from the list, the open row from the detail, and from Sent.
+        // Delete checked rows from the list, the open row from the detail, and from Sent.
         [Fact]
         public void DeleteFromListAndDetail()
         {
@@ -245,7 +245,7 @@ namespace Site.Tests
             Assert.Equal("gone 3", Row(b, 0)["text"]);
         }
 
-        // Job 13: Junk moves checked rows to Junk; Not junk in the Junk tab's detail moves the open one back.
+        // Junk moves checked rows to Junk; Not junk in the Junk tab's detail moves the open one back.
         [Fact]
         public void JunkAndNotJunk()
         {
@@ -269,7 +269,7 @@ namespace Site.Tests
             Assert.Equal(2, Rows(a.PostBack("lnkAll", "")));
         }
 
-        // Job 14: the sender's name opens ViewProfile (with sel when a row is open); New opens Compose, whose Back reselects the row.
+        // The sender's name opens ViewProfile (with sel when a row is open); New opens Compose, whose Back reselects the row.
         [Fact]
         public void NameOpensProfileAndNewOpensCompose()
         {

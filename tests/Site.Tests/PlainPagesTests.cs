@@ -12,7 +12,7 @@ namespace Site.Tests
             m_site = site;
         }
 
-        // Job 26: each plain page renders with its Footer, and an unknown address answers PageNotFound.
+        // Each plain page renders with its Footer, and an unknown address answers PageNotFound.
         [Theory]
         [InlineData("Terms.aspx", "Terms of use")]
         [InlineData("Error.aspx", "There has been an error processing your request")]

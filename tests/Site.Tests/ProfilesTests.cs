@@ -55,7 +55,7 @@ namespace Site.Tests
             }
         }
 
-        // Job 22: ViewProfile shows name, gender, status, age, place, country, description and views; Compose goes to the member.
+        // ViewProfile shows name, gender, status, age, place, country, description and views; Compose goes to the member.
         [Fact]
         public void ViewProfileShowsTheProfile()
         {
@@ -79,7 +79,7 @@ namespace Site.Tests
             Assert.StartsWith("Compose.aspx?id=", reader.Page);
         }
 
-        // Job 22: a private profile shows the NoPermission page to others, not to its owner.
+        // A private profile shows the NoPermission page to others, not to its owner.
         [Fact]
         public void PrivateProfileShowsNoPermission()
         {
@@ -92,7 +92,7 @@ namespace Site.Tests
             Assert.DoesNotContain("you do not have permission", owner.Get(profile).Html);
         }
 
-        // Job 22: a members-only profile sends a visitor to MemberOnly, whose Login now goes to log in with the profile as ReturnURL; members see it.
+        // A members-only profile sends a visitor to MemberOnly, whose Login now goes to log in with the profile as ReturnURL; members see it.
         [Fact]
         public void MembersOnlyProfileAsksVisitorsToLogIn()
         {
@@ -121,7 +121,7 @@ namespace Site.Tests
             Assert.StartsWith("PageNotFound.aspx", new Browser(m_site).Get(path).Page);
         }
 
-        // Job 23: visitors see the public profiles, members all; a profile opens from the list and Compose goes to the selected one.
+        // Visitors see the public profiles, members all; a profile opens from the list and Compose goes to the selected one.
         [Fact]
         public void PublicListsProfilesOpensAndComposes()
         {
@@ -149,7 +149,7 @@ namespace Site.Tests
             Assert.EndsWith("&sel=" + row.Groups[3].Value, member.Page);
         }
 
-        // Job 23: ten profiles a page, with page links, Prev and Next.
+        // Ten profiles a page, with page links, Prev and Next.
         [Fact]
         public void PublicListPages()
         {
@@ -169,7 +169,7 @@ namespace Site.Tests
             Assert.Contains("Profiles 1-10 of", member.PostBack("lnk1", "").Html);
         }
 
-        // Job 24: checked profiles go to Favorites, which lists them; Remove takes them out.
+        // Checked profiles go to Favorites, which lists them; Remove takes them out.
         [Fact]
         public void FavoritesAddListAndRemove()
         {
@@ -221,7 +221,7 @@ namespace Site.Tests
             Assert.Contains("There are no users selected.", member.PostBack("btnRemoveFromFavoritesBottom", "").Html);
         }
 
-        // Job 24: a visitor's Add asks to log in first.
+        // A visitor's Add asks to log in first.
         [Theory]
         [InlineData("btnAddToFavoritesTop")]
         [InlineData("btnAddToFavoritesDetailTop")]
@@ -233,7 +233,7 @@ namespace Site.Tests
             Assert.Equal("Login_verify.aspx?ReturnURL=Public.aspx", visitor.Page);
         }
 
-        // Job 25: EditProfile, opened from TopMenu, shows the profile and saves it; TopMenu, ViewProfile and Public show the change.
+        // EditProfile, opened from TopMenu, shows the profile and saves it; TopMenu, ViewProfile and Public show the change.
         [Fact]
         public void EditProfileSavesWhatProfilesShow()
         {
